@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ItemsList : MonoBehaviour
+{
+    public GameObject[] items = new GameObject[0];
+}
