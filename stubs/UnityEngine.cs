@@ -30,7 +30,8 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform = AddComponent<Transform>();
+            transform = new Transform { gameObject = this };
+            components.Add(transform);
             Engine.objects.Add(this);
         }
 
@@ -71,7 +72,7 @@ namespace UnityEngine
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
     }
 
-    public class Transform : Component
+    public class Transform : Component, IEnumerable<Transform>
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform _parent;
@@ -88,6 +89,9 @@ namespace UnityEngine
                 Engine.Sync(gameObject);
             }
         }
+
+        public IEnumerator<Transform> GetEnumerator() => children.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class Behaviour : Component
