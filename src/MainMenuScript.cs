@@ -165,12 +165,14 @@ public class MainMenuScript : MonoBehaviour
     void OnDisable()
     {
         Soomla.Store.StoreEvents.OnSoomlaStoreInitialized -= onStoreInitialized;
+        Soomla.Store.StoreEvents.OnItemPurchased -= onItemPurchased;
         PlayerPrefs.SetString(PlayerPrefsTags.WhatToLoad, PlayerPrefsTags.MAINMENU);
     }
 
 
     private void onItemPurchased(Soomla.Store.PurchasableVirtualItem pvi, string s)
     {
+        PurchaseSuccessful(pvi.ItemId);
     }
 
     private void checkPerfectKitchen()
