@@ -190,7 +190,7 @@ public class GamePlayScreenScript : ScreenScript
                 this.autoTrash.GetComponent<UIButton>().enabled = true;
                 this.autoStopActivated.ResetToBeginning();
                 this.autoStopActivated.PlayForward();
-                this.autoStopTriggered();
+                this.autoStopTriggered?.Invoke();
                 GameManager.instance.playClip(GameManager.instance.timeFreezeSound);
             }
         }
@@ -213,7 +213,7 @@ public class GamePlayScreenScript : ScreenScript
             this.autoTrash.GetComponent<UIButton>().enabled = true;
             this.autoStopActivated.ResetToBeginning();
             this.autoStopActivated.PlayForward();
-            this.autoStopTriggered();
+            this.autoStopTriggered?.Invoke();
             GameManager.instance.playClip(GameManager.instance.timeFreezeSound);
         }
     }
