@@ -288,11 +288,11 @@ namespace UnityEngine
             foreach (var mb in Live()) Call(mb, "OnApplicationPause", paused);
         }
 
-        // Clears the scene, the saved prefs and the clock, as a new install would have them.
-        public static void Reset()
+        // Starts the app anew, as a new run would: the scene cleared, the store not yet initialized, nobody
+        // signed in, the billing unpaid, the clock and the volume as at start. Saved PlayerPrefs stay.
+        public static void Restart()
         {
             foreach (var go in objects.ToList()) Destroy(go);
-            PlayerPrefs.DeleteAll();
             Soomla.Store.SoomlaStore.Initialized = Soomla.Store.Billing.AnswerPaid = GooglePlayCenterWrapper.signedIn = false;
             Time.timeScale = AudioListener.volume = 1f;
         }
