@@ -163,10 +163,11 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool bypassEffects, bypassListenerEffects, bypassReverbZones;
+        bool played;
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        public void Play() { isPlaying = played = true; }
         public void Pause() { isPlaying = false; }
-        public void UnPause() { isPlaying = clip != null; }
+        public void UnPause() { isPlaying = played; }
     }
 
     public static class AudioListener
