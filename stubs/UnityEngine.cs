@@ -325,9 +325,9 @@ namespace UnityEngine
         internal static void Sync(GameObject go)
         {
             if (building || go.destroyed) return;
+            bool active = go.activeInHierarchy;
             foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
             {
-                bool active = go.activeInHierarchy;
                 if (active && !mb.awoken)
                 {
                     mb.awoken = true;
