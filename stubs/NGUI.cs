@@ -60,16 +60,10 @@ public class EventDelegate
         parameters = Engine.Find(target.GetType(), methodName).GetParameters().Select(p => new Parameter()).ToArray();
     }
 
-    public bool Execute()
-    {
-        Engine.Call(target, methodName, parameters.Select(p => p.value).ToArray());
-        return true;
-    }
-
     public static void Add(List<EventDelegate> list, EventDelegate del) { list.Add(del); }
 
     public static void Execute(List<EventDelegate> list)
     {
-        foreach (var del in list.ToList()) del.Execute();
+        foreach (var del in list.ToList()) Engine.Call(del.target, del.methodName, del.parameters.Select(p => p.value).ToArray());
     }
 }
