@@ -30,7 +30,7 @@ public class StoreItemUpgradeAble : StoreItem {
 			upgradeLevel = StoreInventory.GetGoodUpgradeLevel(itemID);
 			upgrades = StoreInfo.GetUpgradesForVirtualGood(itemID);
 			if(vg.ItemId == Assets.ALL_PAN_UPGRADE_ID){
-				if(upgradeLevel < upgrades.Count){
+				if(upgradeLevel <= upgrades.Count){
 					if(StoreInventory.GetGoodUpgradeLevel(Assets.PAN1_ITEM_ID) < upgradeLevel){
 						switch(upgradeLevel){
 							case 1:
