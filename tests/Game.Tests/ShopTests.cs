@@ -66,6 +66,10 @@ public class ShopTests : GameTest
         Do("click Shop", "click UpgradeAllPans");
         Assert.Equal(new[] { 1, 2, 1, 1, 1, 1 }, Pans.Select(StoreInventory.GetGoodUpgradeLevel));
         Assert.Equal("400", Find<StoreItemUpgradeAble>("UpgradePan3").price.text);
+        Coins(6000);
+        Do("click UpgradeAllPans", "click UpgradeAllPans");
+        Assert.All(Pans, pan => Assert.Equal(3, StoreInventory.GetGoodUpgradeLevel(pan)));
+        Assert.Equal("NON", Find<StoreItemUpgradeAble>("UpgradeAllPans").price.text);
     }
 
     [Fact]
