@@ -30,7 +30,8 @@ public class GameManager : MonoBehaviour
 
     private int customersServed;
     private int customersToServe;
-    private bool isTimeStopped;
+    // How many holds stop the clock (time stop, pause, level complete); each resume lifts one.
+    private int timeStops;
     private int secondsShown;
 
     void Awake()
@@ -60,7 +61,7 @@ public class GameManager : MonoBehaviour
 
     void Update()
     {
-        if (isTimeStopped || levelTime <= 0)
+        if (timeStops > 0 || levelTime <= 0)
         {
             return;
         }
@@ -87,12 +88,12 @@ public class GameManager : MonoBehaviour
 
     public void stopTime()
     {
-        isTimeStopped = true;
+        timeStops++;
     }
 
     public void resumeTime()
     {
-        isTimeStopped = false;
+        timeStops--;
     }
 
     public void playClip(AudioClip _clip)

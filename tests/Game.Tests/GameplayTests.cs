@@ -80,7 +80,7 @@ public class GameplayTests : GameTest
         Do("click TimeStopButton");
         Assert.Equal(0, Balance(Assets.TIME_STOP_ID));
         float stopped = game.levelTime;
-        Do("wait 18");
+        Do("click Pause", "click Resume", "wait 16");
         Assert.Equal(stopped, game.levelTime);
         Do("wait 3");
         Assert.True(game.levelTime < stopped);
