@@ -232,12 +232,14 @@ public class LevelCompleteScreenScript : ScreenScript {
 	public void Next(){
 		int levelToLoad = GameManager.instance.levelNo;
 		levelToLoad += 1;
+		gameManagerHandler.saveOrdersServedAndScores ();
 		PlayerPrefs.SetInt (PlayerPrefsTags.LEVELNO, levelToLoad);
 		PlayerPrefs.SetString (PlayerPrefsTags.WhatToLoad, PlayerPrefsTags.LEVELSELECTION);
 		Application.LoadLevel ("MainMenu");
 	}
 
 	public void restart(){
+		gameManagerHandler.saveOrdersServedAndScores ();
 		Application.LoadLevel ("gameplay1");
 	}
 

@@ -89,6 +89,7 @@ public class PauseScreenScript : ScreenScript
     public void onRestart()
     {
         hidePanel();
+        gameManagerHandler.saveOrdersServedAndScores();
         Application.LoadLevel("gameplay1");
     }
 

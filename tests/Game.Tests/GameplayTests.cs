@@ -138,8 +138,10 @@ public class GameplayTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt(PlayerPrefsTags.ordersServed, 0));
         Assert.True(Shown("MainPanel"));
         var first = StartLevel(1);
+        Serve(1);
         Do("click Pause", "click Restart");
         Assert.NotSame(first, GameManager.instance);
+        Assert.Equal(3, PlayerPrefs.GetInt(PlayerPrefsTags.ordersServed, 0));
         Assert.True(Shown("InfoPanel"));
     }
 
@@ -169,6 +171,7 @@ public class GameplayTests : GameTest
         Assert.Equal(3, StarsShown());
         Do("click Next");
         Assert.True(Shown("LevelPanel"));
+        Assert.Equal(5, PlayerPrefs.GetInt(PlayerPrefsTags.ordersServed, 0));
         Assert.True(Find<LevelsInfoScript>("Level1").completed.activeSelf);
         Assert.True(Find<LevelsInfoScript>("Level2").notCompleted.activeSelf);
         Assert.Equal(3, PlayerPrefs.GetInt("1starsBreakfast", 0));
@@ -221,7 +224,7 @@ public class GameplayTests : GameTest
         Serve(5);
         Do("wait 1");
         Assert.Contains("showAd 1", Output("click Menu"));
-        Assert.Equal(5, PlayerPrefs.GetInt(PlayerPrefsTags.ordersServed, 0));
+        Assert.Equal(10, PlayerPrefs.GetInt(PlayerPrefsTags.ordersServed, 0));
         Assert.True(Shown("MainPanel"));
     }
 
