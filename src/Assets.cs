@@ -80,11 +80,11 @@ public class Assets : IStoreAssets
             new VirtualGood(PACKAGE_TIME_STOP_ID, "Time Stop x15", 1200),
             new VirtualGood(PLATE_ID, "Plate", 0),
             new VirtualGood(PAN1_ITEM_ID, "Pan 1", 0),
-            new VirtualGood(PAN2_ITEM_ID, "Pan 2", 500),
-            new VirtualGood(PAN3_ITEM_ID, "Pan 3", 1000),
-            new VirtualGood(PAN4_ITEM_ID, "Pan 4", 1500),
-            new VirtualGood(PAN5_ITEM_ID, "Pan 5", 2000),
-            new VirtualGood(PAN6_ITEM_ID, "Pan 6", 2500),
+            new LifetimeVG(PAN2_ITEM_ID, "Pan 2", 500),
+            new LifetimeVG(PAN3_ITEM_ID, "Pan 3", 1000),
+            new LifetimeVG(PAN4_ITEM_ID, "Pan 4", 1500),
+            new LifetimeVG(PAN5_ITEM_ID, "Pan 5", 2000),
+            new LifetimeVG(PAN6_ITEM_ID, "Pan 6", 2500),
             new VirtualGood(ALL_PAN_UPGRADE_ID, "All Pans", 0)
         };
         addUpgrades(items, PLATE_ID, 200, PLATE_LEVEL_1_ID, PLATE_LEVEL_2_ID, PlATE_LEVEL_3_ID);

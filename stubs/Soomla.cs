@@ -36,6 +36,12 @@ namespace Soomla.Store
         public VirtualGood(string itemId, string name, string marketPrice) : base(itemId, name, 0, marketPrice) { }
     }
 
+    // A good that is owned once, such as a pan: a purchase while it is owned is refused and costs nothing.
+    public class LifetimeVG : VirtualGood
+    {
+        public LifetimeVG(string itemId, string name, int price) : base(itemId, name, price) { }
+    }
+
     public class UpgradeVG : VirtualGood
     {
         internal readonly string goodItemId;
@@ -144,6 +150,7 @@ namespace Soomla.Store
         public static void BuyItem(string itemId)
         {
             var item = StoreInfo.Find(itemId);
+            if (item is LifetimeVG && GetItemBalance(itemId) > 0) return;
             if (item.marketPrice != null)
             {
                 Debug.Log("Billing: " + item.Name + " for " + item.marketPrice + (Billing.AnswerPaid ? ", paid" : ", not paid"));

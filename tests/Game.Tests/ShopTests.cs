@@ -10,16 +10,16 @@ public class ShopTests : GameTest
     [Fact]
     public void BuysAPanWithCoinsAndSaysNotEnoughCoinsWhenShort()
     {
-        Coins(600);
+        Coins(1100);
         Do("click Shop");
-        Assert.Equal("600", Text("Balance"));
-        Do("click Pan2");
+        Assert.Equal("1100", Text("Balance"));
+        Do("click Pan2", "click Pan2");
         Assert.Equal(1, Balance(Assets.PAN2_ITEM_ID));
-        Assert.Equal("100", Text("Balance"));
+        Assert.Equal("600", Text("Balance"));
         Assert.False(Shown("NotEnoughCoins"));
         Do("click Pan3");
         Assert.Equal(0, Balance(Assets.PAN3_ITEM_ID));
-        Assert.Equal(100, Balance(Assets.COINS_ITEM_ID));
+        Assert.Equal(600, Balance(Assets.COINS_ITEM_ID));
         Assert.True(Shown("NotEnoughCoins"));
     }
 
