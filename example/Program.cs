@@ -28,6 +28,7 @@ public static class Program
                 Console.WriteLine(e.GetType().Name + ": " + e.Message);
             }
         }
+        Engine.Quit();
     }
 }
 

@@ -289,6 +289,12 @@ namespace UnityEngine
             foreach (var mb in Live()) Call(mb, "OnApplicationPause", paused);
         }
 
+        // Quits the app as Unity does: each object gets OnDisable and is destroyed.
+        public static void Quit()
+        {
+            foreach (var go in objects.ToList()) Destroy(go);
+        }
+
         // Starts the app anew, as a new run would: the scene cleared, the store not yet initialized, nobody
         // signed in, the billing unpaid, the clock and the volume as at start. Saved PlayerPrefs stay.
         public static void Restart()

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -140,6 +142,11 @@ public class MainMenuTests : GameTest
         Assert.Equal(PlayerPrefsTags.MAINMENU, PlayerPrefs.GetString(PlayerPrefsTags.WhatToLoad, ""));
         PlayerPrefs.SetString(PlayerPrefsTags.WhatToLoad, PlayerPrefsTags.LEVELSELECTION);
         Do("click Play", "click Breakfast", "click Level1");
+        Assert.Equal(PlayerPrefsTags.MAINMENU, PlayerPrefs.GetString(PlayerPrefsTags.WhatToLoad, ""));
+        Engine.Restart();
+        PlayerPrefs.SetString(PlayerPrefsTags.WhatToLoad, PlayerPrefsTags.LEVELSELECTION);
+        Console.SetIn(new StringReader(""));
+        Program.Main();
         Assert.Equal(PlayerPrefsTags.MAINMENU, PlayerPrefs.GetString(PlayerPrefsTags.WhatToLoad, ""));
     }
 }
