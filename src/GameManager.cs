@@ -30,7 +30,7 @@ public class GameManager : MonoBehaviour
 
     private int customersServed;
     private int customersToServe;
-    // How many holds stop the clock (time stop, pause, level complete); each resume lifts one.
+    // How many holds stop the clock (a time stop, the pause, level complete, time up); each resume lifts one.
     private int timeStops;
     private int secondsShown;
 
