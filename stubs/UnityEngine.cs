@@ -299,7 +299,7 @@ namespace UnityEngine
         // signed in, the billing unpaid, the clock and the volume as at start. Saved PlayerPrefs stay.
         public static void Restart()
         {
-            foreach (var go in objects.ToList()) Destroy(go);
+            Quit();
             Soomla.Store.SoomlaStore.Initialized = Soomla.Store.Billing.AnswerPaid = GooglePlayCenterWrapper.signedIn = false;
             Time.timeScale = AudioListener.volume = 1f;
         }
