@@ -69,7 +69,7 @@ public class MainMenuTests : GameTest
     public void WorldSetsTheModeAndOnlyAnOpenLevelStarts()
     {
         Do("click Play", "click FastFood");
-        Assert.Equal(2, PlayerPrefs.GetInt(PlayerPrefsTags.GAMEMODE, 0));
+        Assert.Equal((int)GameManager.GameMode.FastFood, PlayerPrefs.GetInt(PlayerPrefsTags.GAMEMODE, 0));
         Assert.True(Find<LevelsInfoScript>("Level1").notCompleted.activeSelf);
         Assert.True(Find<LevelsInfoScript>("Level2").locked.activeSelf);
         Do("click Level2");
